@@ -34,6 +34,8 @@ namespace Galrovio.Tests
         {
             string sFileName = OnWriteFile("12 30 2.5 7 9 3 1 4", "");
             Assert.Equal(2.5f, lib.OnGetMockTestVerNo(sFileName));
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            Assert.Equal(2.5f, lib.OnGetMockTestVerNo(sFileName));
             OnCutFile(sFileName);
             Assert.Equal(0, lib.OnGetMockTestVerNo(sFileName));
             File.Delete(sFileName);

@@ -25,7 +25,7 @@ namespace Galrovio
                 strVals = strChar.Split(' ');
                 if(strVals.Length < 8)
                     return 0;
-                fRetVal = float.Parse(strVals[2]);
+                fRetVal = float.Parse(strVals[2], System.Globalization.CultureInfo.InvariantCulture);
 
             }//using
 
