@@ -1,4 +1,4 @@
-#:project ../src/Galrovio/pritelin/Galrovio
+#:project ../src/Galrovio
 using System;
 using Galrovio;
 
