@@ -83,8 +83,7 @@ namespace Galrovio
 
                 strChar = strChar.Replace('\0', ' ');
                 strVals = strChar.Split(' ');
-                int iqBankVer = int.Parse(strVals[3]);
-                nRetVal = iqBankVer;
+                nRetVal = int.Parse(strVals[3]);
 
             }//using
 
